@@ -19,7 +19,7 @@ namespace UnityEngine
         internal static int frame;
 
         /// <summary>
-        /// One frame: trigger messages, Start for new components, Update, due invokes and
+        /// One frame: Start for new components, trigger messages, Update, due invokes and
         /// coroutines, the audio of the frame, then a requested scene load; input pressed for this
         /// frame is released.
         /// </summary>
@@ -29,7 +29,6 @@ namespace UnityEngine
             time += deltaTime;
             Time.deltaTime = deltaTime;
 
-            Physics.SendTriggerMessages();
             foreach (var component in ActiveComponents().Where(c => !c.started))
             {
                 if (IsRunning(component))
@@ -38,6 +37,7 @@ namespace UnityEngine
                     Call(component, "Start");
                 }
             }
+            Physics.SendTriggerMessages();
             foreach (var component in ActiveComponents().Where(c => c.started))
             {
                 if (IsRunning(component))
