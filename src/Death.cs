@@ -71,7 +71,7 @@ public class Death : MonoBehaviour
             float currentAngle = rotateCurve.Evaluate(time / duration) * finalAngle;
             float deltaAngle = currentAngle - lastAngle;
 
-            transform.RotateAround(pointOfRotation.localPosition, transform.forward, deltaAngle);
+            transform.RotateAround(pointOfRotation.position, transform.forward, deltaAngle);
 
             lastAngle = currentAngle;
 

@@ -95,6 +95,7 @@ public class FadingText : MonoBehaviour
     public void Hide()
     {
         time = 0.0f;
+        isDisplaying = false;
         isHiding = true;
     }
 

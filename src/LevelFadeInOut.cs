@@ -43,6 +43,7 @@ public class LevelFadeInOut : MonoBehaviour
         if (time > duration)
         {
             isFading = false;
+            blackPanel.color = blackPanel.color.WithA(endAlpha);
         }
 
         if (isFading)

@@ -12,13 +12,13 @@ public class SkyLogicManager : MonoBehaviour
     public float TimeToDeath = 10;
     public float TimeToFullRecovery = 5;
 
-    [Tooltip("Detected intensity of the left channel between 0 (no sound) and 1 (max intensity). Common value for loud sound around 0.5.")]
+    [field: Tooltip("Detected intensity of the left channel between 0 (no sound) and 1 (max intensity). Common value for loud sound around 0.5.")]
     public float LeftChannelIntensity { get; private set; }
 
-    [Tooltip("Detected intensity of the right channel between 0 (no sound) and 1 (max intensity). Common value for loud sound around 0.5.")]
+    [field: Tooltip("Detected intensity of the right channel between 0 (no sound) and 1 (max intensity). Common value for loud sound around 0.5.")]
     public float RightChannelIntensity { get; private set; }
 
-    [Tooltip("Current level of insanity between 0 (fully sane) and 1 (fully insane).")]
+    [field: Tooltip("Current level of insanity between 0 (fully sane) and 1 (fully insane).")]
     public float InsanityLevel { get; private set; }
 
     private const int SampleCount = 4096;

@@ -192,6 +192,7 @@ namespace UnityEngine
         public static Camera main => Host.ActiveComponents().OfType<Camera>().FirstOrDefault(c => c.gameObject.CompareTag("MainCamera"));
     }
 
+    [AttributeUsage(AttributeTargets.Field)]
     public sealed class TooltipAttribute : Attribute
     {
         public TooltipAttribute(string tooltip) { }
