@@ -7,7 +7,7 @@ public class EpilogueLogic : MonoBehaviour
     public AudioSource voiceAudioSource;
     public string nextScene;
 
-    private bool playPrologue = false;
+    private bool playEpilogue = false;
 
     // Start is called before the first frame update
     void Start()
@@ -21,7 +21,7 @@ public class EpilogueLogic : MonoBehaviour
     void Update()
     {
         // Leaves once the voice clip has been started and then stopped, or at once on Escape.
-        if ((playPrologue && !voiceAudioSource.isPlaying) || Input.GetKeyDown(KeyCode.Escape))
+        if ((playEpilogue && !voiceAudioSource.isPlaying) || Input.GetKeyDown(KeyCode.Escape))
         {
             SceneManager.LoadScene(nextScene);
         }
@@ -30,6 +30,6 @@ public class EpilogueLogic : MonoBehaviour
     void StartAudio()
     {
         voiceAudioSource.Play();
-        playPrologue = true;
+        playEpilogue = true;
     }
 }
