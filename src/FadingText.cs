@@ -34,11 +34,9 @@ public class FadingText : MonoBehaviour
         if (isHiding)
         {
             float evaluatedCurve = fadeCurve.Evaluate(time / duration);
-            {
 
-                // Inverts the curve so alpha goes from 1 to 0 as the curve goes from 0 to 1.
-                SetAlpha(1.0f + (evaluatedCurve * -1.0f));
-            }
+            // Inverts the curve so alpha goes from 1 to 0 as the curve goes from 0 to 1.
+            SetAlpha(1.0f - evaluatedCurve);
 
             time += Time.deltaTime;
         }
@@ -52,11 +50,7 @@ public class FadingText : MonoBehaviour
 
         if (isDisplaying)
         {
-            float evaluatedCurve = fadeCurve.Evaluate(time / duration);
-
-            {
-                SetAlpha(0.0f + (evaluatedCurve * 1.0f));
-            }
+            SetAlpha(fadeCurve.Evaluate(time / duration));
 
             time += Time.deltaTime;
         }
