@@ -33,8 +33,7 @@ public class AudioSourceFadeIn : MonoBehaviour
 
         if (isFading)
         {
-            float evaluatedCurve = volumeCurve.Evaluate(time / duration);
-            audioSource.volume = evaluatedCurve;
+            audioSource.volume = volumeCurve.Evaluate(time / duration);
 
             time += Time.deltaTime;
         }
