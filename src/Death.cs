@@ -30,7 +30,7 @@ public class Death : MonoBehaviour
 
         // A hit within deathRaycastLength on the local left means that side is blocked, so the
         // fall goes the other way.
-        if (Physics.Raycast(transform.position, transform.TransformDirection(Vector3.left), out RaycastHit hit, deathRaycastLength))
+        if (Physics.Raycast(transform.position, transform.TransformDirection(Vector3.left), out _, deathRaycastLength))
         {
             finalAngle = -90.0f;
         }
@@ -82,12 +82,8 @@ public class Death : MonoBehaviour
         // the coroutine from starting twice.
         if (isDead && !deathAudioSource.isPlaying && !isTransitioningToNextScene)
         {
-            if (!isTransitioningToNextScene)
-            {
-                StartCoroutine(Blackout());
-                isTransitioningToNextScene = true;
-            }
-
+            StartCoroutine(Blackout());
+            isTransitioningToNextScene = true;
         }
     }
 
