@@ -25,7 +25,7 @@ public class PersistentState : MonoBehaviour
                 var go = new GameObject();
                 go.name = "PersistentState";
                 _THIS = go.AddComponent<PersistentState>();
-            };
+            }
 
             // Applied on each first lookup; a second instance placed in a scene is not removed
             // here.
